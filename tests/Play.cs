@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Loads a scene as the program does and plays it with the program's own commands.
+/// </summary>
+public static class Play
+{
+    public static void Load(string scene)
+    {
+        Scenes.Register();
+        Application.quitRequested = false;
+        Engine.Load(scene);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+            Assert.True(Program.Command(command), command);
+    }
+}
