@@ -50,6 +50,20 @@ public static class Scenes
         slash.AddComponent<Rigidbody2D>().gravityScale = 0;
         slash.AddComponent<AttackHitBox>().length = 0.2f;
 
+        GameObject puce = New("puce", 0, 0, null, "Puce");
+        Sprite(puce);
+        Box(puce, 0.5f, 0.5f);
+        puce.AddComponent<Rigidbody2D>();
+        Animate(puce, new[] { new AnimatorState("Flee", typeof(StateFlee)) });
+        Puce carried = puce.AddComponent<Puce>();
+        Set(carried, "_speed", 1f);
+        carried.flag = New("flag", 0, 0.5f, puce).AddComponent<SpriteRenderer>();
+        carried.attackSprite = new Sprite("attack");
+        carried.rightSprite = new Sprite("right");
+        carried.leftSprite = new Sprite("left");
+        carried.jumpSprite = new Sprite("jump");
+        Engine.Prefab(puce);
+
         GameObject player = New("Player", 0, 0.5f, null, "Player");
         Sprite(player);
         Rigidbody2D body = player.AddComponent<Rigidbody2D>();
@@ -81,8 +95,22 @@ public static class Scenes
         Set(controller, "attackPosL", New("AttackLeft", -0.9f, 0, player).transform);
         Set(controller, "attackSlash", slash);
         Set(controller, "_hpList", hp);
+        Set(controller, "_puce", puce);
 
         Enemy("Fish", 7, 1.7f, new AnimatorState("Patrol", typeof(StatePatrol)));
+        Enemy("FloatingFish", 15, 4, new AnimatorState("Float", typeof(StateFloatPatrol)));
+        Enemy("Trident", 22, 0.5f, new AnimatorState("Trident", typeof(TridentState)), false);
+
+        GameObject droplet = New("droplet", 0, 0);
+        Sprite(droplet);
+        Box(droplet, 0.3f, 0.3f, true);
+        droplet.AddComponent<Rigidbody2D>().gravityScale = 0;
+        droplet.AddComponent<Droplet>();
+        GameObject turtle = New("Turtle", 28, 0.5f);
+        Sprite(turtle);
+        Tortue tortue = turtle.AddComponent<Tortue>();
+        tortue.mouth = New("Mouth", 0.6f, 0, turtle).transform;
+        tortue.droplet = Engine.Prefab(droplet);
 
         GameObject door = New("Door", 45, 1);
         Sprite(door);

@@ -22,15 +22,14 @@ public class StateFlee : StateMachineBehaviour
         _speed = puce.Speed;
         // Not normalized, so force grows with distance: a player 4 units away gives four times the
         // force of 1 unit.
-        _forward = player.transform.position - _owner.transform.position;
+        _forward = _owner.transform.position - player.transform.position;
     }
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         Rigidbody2D rb = _owner.GetComponent<Rigidbody2D>();
         rb.AddForce(_forward * _speed * Time.fixedDeltaTime);
-        // The result is discarded, so speed is not limited here.
-        Vector2.ClampMagnitude(rb.velocity, _speed);
+        rb.velocity = Vector2.ClampMagnitude(rb.velocity, _speed);
     }
 
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -25,5 +26,19 @@ public static class Play
     {
         foreach (string command in commands)
             Assert.True(Program.Command(command), command);
+    }
+
+    /// <summary>
+    /// Repeats the one-frame command until the condition holds; returns how many frames it took.
+    /// </summary>
+    public static int Until(Func<bool> condition, string command = "1", int most = 500)
+    {
+        int frames = 0;
+        for (; !condition(); frames++)
+        {
+            Assert.True(frames < most, "not within " + most + " frames");
+            Do(command);
+        }
+        return frames;
     }
 }
