@@ -8,8 +8,6 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
-        FreezePositionX = 1,
         FreezePositionY = 2,
         FreezeRotation = 4,
     }
@@ -151,8 +149,6 @@ namespace UnityEngine
             foreach (var rb in Engine.Active<Rigidbody2D>())
             {
                 rb.velocity += gravity * rb.gravityScale * dt;
-                if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0)
-                    rb.velocity.x = 0;
                 if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) != 0)
                     rb.velocity.y = 0;
                 rb.transform.position += (Vector3)(rb.velocity * dt);
