@@ -28,7 +28,7 @@ public class EnemyTests
     [Fact]
     public void FloatingFishStaysWithinFiveUnitsAndTurnsAtTheGround()
     {
-        Transform fish = Play.Find("FloatingFish").transform;
+        Transform fish = GameObject.Find("FloatingFish").transform;
         float start = fish.position.y, min = start, max = start;
         for (int i = 0; i < 1000; i++)
         {
@@ -43,7 +43,7 @@ public class EnemyTests
     [Fact]
     public void TridentRebuildsItsColliderEachFrame()
     {
-        GameObject trident = Play.Find("Trident");
+        GameObject trident = GameObject.Find("Trident");
         var seen = new HashSet<PolygonCollider2D>();
         for (int i = 0; i < 5; i++)
         {

@@ -11,12 +11,12 @@ public class HitTests
     public HitTests()
     {
         Play.Load("Level 1");
-        _player = Play.Find("Player");
+        _player = GameObject.Find("Player");
     }
 
     private static int Hp()
     {
-        return Play.Find("HP").GetComponentsInChildren<Image>().Count(i => i.enabled);
+        return GameObject.Find("HP").GetComponentsInChildren<Image>().Count(i => i.enabled);
     }
 
     /// <summary>
@@ -27,8 +27,8 @@ public class HitTests
     {
         Random.InitState(4);
         _player.transform.position = new Vector3(33, 0.5f, 0);
-        Play.Until(() => Play.Find("puce(Clone)") != null);
-        return Play.Find("puce(Clone)").GetComponent<Puce>();
+        Play.Until(() => GameObject.Find("puce(Clone)") != null);
+        return GameObject.Find("puce(Clone)").GetComponent<Puce>();
     }
 
     [Fact]
@@ -36,10 +36,10 @@ public class HitTests
     {
         Puce puce = HitByDroplet();
         Assert.Equal(2, Hp());
-        Assert.False(Play.Find("HP3").GetComponent<Image>().enabled);
+        Assert.False(GameObject.Find("HP3").GetComponent<Image>().enabled);
         Assert.Equal("attack", puce.flag.sprite.name);
         Play.Do("1 Fire1=1");
-        Assert.Null(Play.Find("slash(Clone)"));
+        Assert.Null(GameObject.Find("slash(Clone)"));
 
         var shown = new HashSet<bool>();
         for (int i = 0; i < 45; i++)
@@ -66,10 +66,10 @@ public class HitTests
     public void TouchingThePuceGivesTheActionAndHpBack()
     {
         HitByDroplet();
-        Play.Until(() => Play.Find("puce(Clone)") == null, "1 Horizontal=1", 100);
+        Play.Until(() => GameObject.Find("puce(Clone)") == null, "1 Horizontal=1", 100);
         Assert.Equal(3, Hp());
         Play.Do("1 Fire1=1");
-        Assert.NotNull(Play.Find("slash(Clone)"));
+        Assert.NotNull(GameObject.Find("slash(Clone)"));
     }
 
     [Fact]
@@ -104,7 +104,7 @@ public class HitTests
             var lost = new List<string>();
             for (int hit = 0; hit < 2; hit++)
             {
-                Play.Find("Player").GetComponent<ChatracterController>().takeDamage();
+                GameObject.Find("Player").GetComponent<ChatracterController>().takeDamage();
                 lost.Add(Engine.Objects.Last(o => o.name == "puce(Clone)").GetComponent<Puce>().Action.name);
                 Play.Do("60");
             }

@@ -17,11 +17,6 @@ public static class Play
         Engine.Load(scene);
     }
 
-    public static GameObject Find(string name)
-    {
-        return GameObject.Find(name);
-    }
-
     public static void Do(params string[] commands)
     {
         foreach (string command in commands)

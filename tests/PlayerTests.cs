@@ -10,7 +10,7 @@ public class PlayerTests
     public PlayerTests()
     {
         Play.Load("Level 1");
-        _player = Play.Find("Player").transform;
+        _player = GameObject.Find("Player").transform;
     }
 
     [Fact]
@@ -72,35 +72,35 @@ public class PlayerTests
     {
         // No attack in the first half second.
         Play.Do("30");
-        _player.position = Play.Find("Fish").transform.position - new Vector3(1.6f, 0, 0);
+        _player.position = GameObject.Find("Fish").transform.position - new Vector3(1.6f, 0, 0);
         Play.Do("1 Fire1=1");
-        Assert.Equal(_player.Find("AttackRight").position, Play.Find("slash(Clone)").transform.position);
+        Assert.Equal(_player.Find("AttackRight").position, GameObject.Find("slash(Clone)").transform.position);
         Play.Do("11");
-        Assert.Null(Play.Find("Fish"));
-        Assert.Null(Play.Find("slash(Clone)"));
-        Assert.NotNull(Play.Find("pouf(Clone)"));
+        Assert.Null(GameObject.Find("Fish"));
+        Assert.Null(GameObject.Find("slash(Clone)"));
+        Assert.NotNull(GameObject.Find("pouf(Clone)"));
         Play.Do("1 Fire1=1");
-        Assert.Null(Play.Find("slash(Clone)"));
+        Assert.Null(GameObject.Find("slash(Clone)"));
         Play.Do("20");
-        Assert.Null(Play.Find("pouf(Clone)"));
+        Assert.Null(GameObject.Find("pouf(Clone)"));
 
         Play.Do("1 Horizontal=-1", "1 Fire1=1");
-        Assert.Equal(_player.Find("AttackLeft").position, Play.Find("slash(Clone)").transform.position);
+        Assert.Equal(_player.Find("AttackLeft").position, GameObject.Find("slash(Clone)").transform.position);
     }
 
     [Fact]
     public void StompingTheFishDestroysIt()
     {
-        _player.position = Play.Find("Fish").transform.position + new Vector3(0.3f, 2.5f, 0);
+        _player.position = GameObject.Find("Fish").transform.position + new Vector3(0.3f, 2.5f, 0);
         Play.Do("40");
-        Assert.Null(Play.Find("Fish"));
-        Assert.Equal(3, Play.Find("HP").GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.enabled));
+        Assert.Null(GameObject.Find("Fish"));
+        Assert.Equal(3, GameObject.Find("HP").GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.enabled));
     }
 
     [Fact]
     public void FishWalksItsLedgeAndTurnsAtEachEnd()
     {
-        Transform fish = Play.Find("Fish").transform;
+        Transform fish = GameObject.Find("Fish").transform;
         float min = fish.position.x, max = min;
         for (int i = 0; i < 600; i++)
         {
