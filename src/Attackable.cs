@@ -8,7 +8,10 @@ public class Attackable : MonoBehaviour
     }
     private void OnDestroy()
     {
-        // Spawns the pouf effect on any destruction, including scene unloads.
-        Instantiate(Resources.Load("pouf"), transform.position, transform.rotation);
+        // Spawns the pouf effect on any destruction but a scene unload.
+        if (gameObject.scene.isLoaded)
+        {
+            Instantiate(Resources.Load("pouf"), transform.position, transform.rotation);
+        }
     }
 }

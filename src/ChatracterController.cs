@@ -159,6 +159,14 @@ public class ChatracterController : MonoBehaviour
             Puce script = other.gameObject.GetComponent<Puce>();
             // Restores the action carried by the puce.
             _actions.Add(script.Action);
+            if (script.Action.GetType() == typeof(Left))
+            {
+                _isLeftRemoved = false;
+            }
+            else if (script.Action.GetType() == typeof(Right))
+            {
+                _isRightremoved = false;
+            }
             Destroy(other.gameObject);
             // Enables the image at the current index before incrementing, refilling the lost slot.
             _hpImageList[_currentHp].enabled =true;
@@ -208,7 +216,7 @@ public class ChatracterController : MonoBehaviour
             temporaryIndexList.Add(i);
         }
 
-        for (int i = 0; !found && i < l; i++)
+        for (int i = 0; !found && i < l && temporaryIndexList.Count > 0; i++)
         {
             indexInList = Random.Range(0, temporaryIndexList.Count);
             index = temporaryIndexList[indexInList];
@@ -236,8 +244,8 @@ public class ChatracterController : MonoBehaviour
     {
         if (_HuggingWall.Value == Side.None)
         {
-            // Grabs only while horizontal input is held.
-            if (Input.GetAxisRaw("Horizontal") * (grabberIsLeft ? -1 : 1)  != 0) 
+            // Grabs only while horizontal input toward the wall is held.
+            if (Input.GetAxisRaw("Horizontal") * (grabberIsLeft ? -1 : 1)  > 0) 
             { 
                 _HuggingWall.Value = grabberIsLeft ? Side.Left : Side.Right;
                 _rigidbody2D.velocity = new Vector2(0, 0);

@@ -45,8 +45,7 @@ public class FleeState
         Rigidbody2D rb = _owner.GetComponent<Rigidbody2D>();
         // Force scales with fixedDeltaTime, so it is meant to be called once per physics step.
         rb.AddForce(_forward * _speed * Time.fixedDeltaTime); 
-        // ClampMagnitude returns a new vector; rb.velocity itself stays unchanged.
-        Vector2.ClampMagnitude(rb.velocity, _speed);
+        rb.velocity = Vector2.ClampMagnitude(rb.velocity, _speed);
         Debug.Log(rb.velocity);
     }
 }

@@ -10,8 +10,9 @@ public class MainMenuController: MonoBehaviour
     {
         if (Input.GetAxisRaw("Submit") > 0)
         {
-            // Loads async and repeats every frame Submit is held.
+            // Loads async once; disabling stops a new load each frame Submit is held.
             SceneManager.LoadSceneAsync(nextSceneName);
+            enabled = false;
         }
     }
 

@@ -36,7 +36,7 @@ public class StateFloatPatrol : StateMachineBehaviour
 
         // Translate is in local space, so transform.up as direction is applied relative to
         // rotation again.
-        _owner.transform.Translate(_forward * _speed * Time.fixedDeltaTime);
+        _owner.transform.Translate(_forward * _speed * Time.deltaTime);
     }
 
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

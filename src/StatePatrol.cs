@@ -7,8 +7,7 @@ public class StatePatrol : StateMachineBehaviour
     private GameObject _owner;
     private float _speed = 1f;
     /// <summary>
-    /// Never cleared, so each re-entry appends the renderers again; duplicates cancel each other's
-    /// flip.
+    /// Refilled on each entry, so every renderer is flipped once per turn.
     /// </summary>
     private List<SpriteRenderer> _spriteRenderers = new List<SpriteRenderer>();
     private Vector3 _forward;
@@ -17,6 +16,7 @@ public class StatePatrol : StateMachineBehaviour
     {
         _owner = animator.gameObject;
         _forward = _owner.transform.right;
+        _spriteRenderers.Clear();
         foreach (var item in _owner.GetComponentsInChildren<SpriteRenderer>()){
             _spriteRenderers.Add(item);
         }
@@ -42,9 +42,8 @@ public class StatePatrol : StateMachineBehaviour
             }
         }
 
-        // Uses fixedDeltaTime from OnStateUpdate, so speed depends on frame rate, not physics
-        // steps.
-        _owner.transform.Translate(_forward * _speed * Time.fixedDeltaTime);
+        // OnStateUpdate runs once per frame, so the step scales with that frame's deltaTime.
+        _owner.transform.Translate(_forward * _speed * Time.deltaTime);
     }
 
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

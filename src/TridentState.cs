@@ -18,4 +18,9 @@ public class TridentState : StateMachineBehaviour
         _polygonCollider2D = _owner.AddComponent<PolygonCollider2D>();
     }
 
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        Destroy(_polygonCollider2D);
+    }
+
 }

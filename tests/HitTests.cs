@@ -101,13 +101,13 @@ public class HitTests
             Play.Load("Level 1");
             Play.Do("1");
             Random.InitState(seed);
-            var lost = new List<string>();
             for (int hit = 0; hit < 2; hit++)
             {
                 GameObject.Find("Player").GetComponent<ChatracterController>().takeDamage();
-                lost.Add(Engine.Objects.Last(o => o.name == "puce(Clone)").GetComponent<Puce>().Action.name);
                 Play.Do("60");
             }
+            // A puce still out there carries an action the player lacks.
+            var lost = Engine.Objects.Where(o => o.name == "puce(Clone)").Select(o => o.GetComponent<Puce>().Action.name).ToList();
             Assert.False(lost.Contains("left") && lost.Contains("right"), "seed " + seed);
         }
     }

@@ -39,6 +39,7 @@ namespace UnityEngine
                 Debug.Log("Scene '" + sceneName + "' couldn't be loaded because it is not in the build");
                 return;
             }
+            SceneName = null;
             while (Objects.Count > 0)
                 Objects.ToList().ForEach(Remove);
             Destroyed.Clear();

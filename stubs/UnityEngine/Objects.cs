@@ -88,6 +88,8 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
 
+        public SceneManagement.Scene scene => new SceneManagement.Scene { name = Engine.SceneName };
+
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)

@@ -57,6 +57,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
+        public bool isLoaded => name != null;
     }
 
     /// <summary>
