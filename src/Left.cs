@@ -4,7 +4,7 @@ using UnityEngine;
 public class Left : ChatracterActions
 {
     private Rigidbody2D _rigidbody2D;
-    private float _speed = 300;
+    private float _force = 300;
 
     public bool _canExecute { get; set; }
     public string name { get; } = "left";
@@ -12,10 +12,10 @@ public class Left : ChatracterActions
     private ChatracterController _chatracter;
     private ValueWrapper<Side> _wallhugg;
 
-    public Left(Rigidbody2D rigidbody2D, float speed, ValueWrapper<Side> isHuggingWall)
+    public Left(Rigidbody2D rigidbody2D, float force, ValueWrapper<Side> isHuggingWall)
     {
         _rigidbody2D = rigidbody2D;
-        _speed = speed;
+        _force = force;
         _canExecute = false;
         _wallhugg = isHuggingWall;
         _chatracter = _rigidbody2D.GetComponent<ChatracterController>();
@@ -37,7 +37,7 @@ public class Left : ChatracterActions
             // false here means face left, not stop running.
             _chatracter.setRunAnimation(false);
             // Force, not velocity; the controller clamps the resulting speed.
-            _rigidbody2D.AddForce(new Vector2(-_speed, 0));
+            _rigidbody2D.AddForce(new Vector2(-_force, 0));
             _canExecute = false;
         }
     }

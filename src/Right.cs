@@ -4,17 +4,17 @@ using UnityEngine;
 public class Right : ChatracterActions
 {
     private Rigidbody2D _rigidbody2D;
-    private float _speed = 300;
+    private float _force = 300;
     public bool _canExecute { get; set; }
     public string name { get; } = "right";
 
     private ChatracterController _chatracter;
     private ValueWrapper<Side> _wallhugg;
 
-    public Right(Rigidbody2D rigidbody2D, float speed, ValueWrapper<Side> isHuggingWall)
+    public Right(Rigidbody2D rigidbody2D, float force, ValueWrapper<Side> isHuggingWall)
     {
         _rigidbody2D = rigidbody2D;
-        _speed = speed;
+        _force = force;
         _canExecute = false;
         _wallhugg = isHuggingWall;
         _chatracter = _rigidbody2D.GetComponent<ChatracterController>();
@@ -35,7 +35,7 @@ public class Right : ChatracterActions
             // true faces the sprite right and starts the run animation.
             _chatracter.setRunAnimation(true);
             // Applied once per Condition pass, then cleared below.
-            _rigidbody2D.AddForce(new Vector2(_speed, 0));
+            _rigidbody2D.AddForce(new Vector2(_force, 0));
             _canExecute = false;
         }
     }
