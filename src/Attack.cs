@@ -47,14 +47,13 @@ public class Attack : ChatracterActions
         if (_canExecute)
         {
             _animator.SetBool("isAttacking", true);
-            Transform _attackPos;
             // flipX means facing left, so the left attack point is used.
-            _attackPos = _spriteRenderer.flipX ? _attackPosLeft : _attackPosRight;    
-            GameObject slash = GameObject.Instantiate(_attackSlash, _attackPos.position, _attackPos.rotation);
+            Transform attackPos = _spriteRenderer.flipX ? _attackPosLeft : _attackPosRight;
+            GameObject slash = GameObject.Instantiate(_attackSlash, attackPos.position, attackPos.rotation);
             // The hit box clears isAttacking on this animator when it expires.
             slash.GetComponent<AttackHitBox>().Animator = _animator;
             // Stops the player while attacking.
-            _spriteRenderer.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0,0);
+            _spriteRenderer.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             // Reset so one Condition pass yields exactly one attack.
             _canExecute = false;
             _lastAttack = Time.time;

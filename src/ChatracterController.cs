@@ -207,7 +207,7 @@ public class ChatracterController : MonoBehaviour
         int index = -1;
         int indexInList = -1;
         // At most 20 draws; if all fail, the last drawn index is still returned.
-        int l = 20;
+        int maxDraws = 20;
         bool found = false;
         List<int> temporaryIndexList = new List<int>();
         //Make a list of action indexes
@@ -216,7 +216,7 @@ public class ChatracterController : MonoBehaviour
             temporaryIndexList.Add(i);
         }
 
-        for (int i = 0; !found && i < l && temporaryIndexList.Count > 0; i++)
+        for (int i = 0; !found && i < maxDraws && temporaryIndexList.Count > 0; i++)
         {
             indexInList = Random.Range(0, temporaryIndexList.Count);
             index = temporaryIndexList[indexInList];
@@ -248,7 +248,7 @@ public class ChatracterController : MonoBehaviour
             if (Input.GetAxisRaw("Horizontal") * (grabberIsLeft ? -1 : 1)  > 0) 
             { 
                 _HuggingWall.Value = grabberIsLeft ? Side.Left : Side.Right;
-                _rigidbody2D.velocity = new Vector2(0, 0);
+                _rigidbody2D.velocity = Vector2.zero;
                 // Freezing Y holds the player on the wall.
                 _rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
             }  
@@ -286,7 +286,7 @@ public class ChatracterController : MonoBehaviour
         }
 
         // The prefab must have a Puce, which sets its flag from the action.
-        Puce script = obj.gameObject.GetComponent<Puce>();
+        Puce script = obj.GetComponent<Puce>();
         script.Action = action;
         script.Player = gameObject;
     }

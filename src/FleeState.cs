@@ -31,9 +31,9 @@ public class FleeState
     public void Reasoning()
     {
         Debug.DrawRay(_owner.transform.position, _forward - _owner.transform.up, Color.red);
-        RaycastHit2D hit;
+        RaycastHit2D hit = Physics2D.Raycast(_owner.transform.position, _forward - _owner.transform.up, 2.0f, LayerMask.GetMask("CheckGround"));
 
-        if (!((hit = Physics2D.Raycast(_owner.transform.position, _forward - _owner.transform.up, 2.0f, LayerMask.GetMask("CheckGround"))) && hit.collider))
+        if (!(hit && hit.collider))
         {
             _forward *= -1;
             _owner.GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -86,7 +86,6 @@ namespace UnityEngine
             Engine.Objects.Add(this);
         }
 
-        public GameObject gameObject => this;
 
         public SceneManagement.Scene scene => new SceneManagement.Scene { name = Engine.SceneName };
 
