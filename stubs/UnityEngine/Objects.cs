@@ -86,7 +86,6 @@ namespace UnityEngine
             Engine.Objects.Add(this);
         }
 
-
         public SceneManagement.Scene scene => new SceneManagement.Scene { name = Engine.SceneName };
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
